@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.Events;
-using P14;
 
 public class LV_3 : LevelFrame
 {

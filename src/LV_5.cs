@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using P14;
 
 public class LV_5:LevelFrame
 {
