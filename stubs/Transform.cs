@@ -15,7 +15,16 @@ namespace UnityEngine
 
         public Vector3 localPosition { get; set; }
         public Vector3 localScale { get; set; } = Vector3.one;
-        public Vector3 localEulerAngles { get; set; }
+        Vector3 euler;
+
+        /// <summary>Kept within 0 to 360, as Unity reads angles back from the rotation.</summary>
+        public Vector3 localEulerAngles
+        {
+            get { return euler; }
+            set { euler = new Vector3(Wrap(value.x), Wrap(value.y), Wrap(value.z)); }
+        }
+
+        static float Wrap(float angle) { return (angle % 360 + 360) % 360; }
 
         public Transform parent { get { return parentTransform; } set { SetParent(value, true); } }
         public int childCount { get { return children.Count; } }
