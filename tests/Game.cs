@@ -32,7 +32,9 @@ public static class Game
         ((IList)typeof(MyTimeManager).GetField("timers", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Clear();
         CultureInfo.CurrentUICulture = new CultureInfo(culture);
         GameController game = Scene.Build();
-        Prefab<MenuFrame>("Frames/MenuFrame").prefab.goods.initScale = Vector3.one;
+        MenuFrame menu = Prefab<MenuFrame>("Frames/MenuFrame");
+        menu.prefab.goods.initScale = Vector3.one;
+        menu.trueBtn.transform.SetParent(menu.getGoodsPanel.transform);
         foreach (var node in new[] { typeof(OverNode), typeof(MenuNode), typeof(GuideNode), typeof(GetHintNode), typeof(HintNode), typeof(BeginNode), typeof(TipNode) })
             Prefab(node, "Nodes/" + node.Name);
         Prefab<HintNode>("Nodes/HintNode").scrollRect.content = Scene.Child<RectTransform>(Resources.Load<GameObject>("Nodes/HintNode"), "Content");
