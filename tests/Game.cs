@@ -37,7 +37,9 @@ public static class Game
         menu.trueBtn.transform.SetParent(menu.getGoodsPanel.transform);
         foreach (var node in new[] { typeof(OverNode), typeof(MenuNode), typeof(GuideNode), typeof(GetHintNode), typeof(HintNode), typeof(BeginNode), typeof(TipNode) })
             Prefab(node, "Nodes/" + node.Name);
-        Prefab<HintNode>("Nodes/HintNode").scrollRect.content = Scene.Child<RectTransform>(Resources.Load<GameObject>("Nodes/HintNode"), "Content");
+        HintNode hint = Prefab<HintNode>("Nodes/HintNode");
+        hint.scrollRect.content = Scene.Child<RectTransform>(hint.gameObject, "Content");
+        hint.hintItems.ForEach(p => p.gameObject.SetActive(false));
         Engine.Step();
         return game;
     }
