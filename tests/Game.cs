@@ -108,10 +108,13 @@ public static class Game
     public static T LevelPrefab<T>(Action<T> setup = null, float backWidth = 1920) where T : LevelFrame
     {
         string path = "Frames/Levels/" + UtilPath.frameLv + typeof(T).Name.Substring(3);
-        if (Resources.Load<GameObject>(path)) return Resources.Load<GameObject>(path).GetComponent<T>();
-        T prefab = Prefab<T>(path);
-        Scene.Child<RectTransform>(prefab.gameObject, "Back").sizeDelta = new Vector2(backWidth, 1080);
-        Scene.Child<Image>(prefab.gameObject, "Mask");
+        T prefab = Resources.Load<GameObject>(path) ? Resources.Load<GameObject>(path).GetComponent<T>() : null;
+        if (prefab == null)
+        {
+            prefab = Prefab<T>(path);
+            Scene.Child<RectTransform>(prefab.gameObject, "Back").sizeDelta = new Vector2(backWidth, 1080);
+            Scene.Child<Image>(prefab.gameObject, "Mask");
+        }
         setup?.Invoke(prefab);
         return prefab;
     }
@@ -146,7 +149,7 @@ public static class Game
         ExecuteEvents.Execute(item.gameObject, data, ExecuteEvents.dragHandler);
         if (target != null)
         {
-            Transform zone = Find(FrameManager.Instance.CurrentFrame.transform, target) ?? Scene.Child<BoxCollider2D>(FrameManager.Instance.CurrentFrame.gameObject, target).transform;
+            Transform zone = Find(FrameManager.Instance.CurrentFrame.transform, target) ?? Scene.Child<Image>(FrameManager.Instance.CurrentFrame.gameObject, target).transform;
             item.goods.SendMessage("OnTriggerEnter2D", zone.GetComponent<Collider2D>() ?? zone.gameObject.AddComponent<BoxCollider2D>());
         }
         ExecuteEvents.Execute(item.gameObject, data, ExecuteEvents.endDragHandler);
@@ -168,10 +171,17 @@ public static class Game
         Engine.Step();
     }
 
-    /// <summary>Waits out the result delay and gives the result image's name, asserting a pass or a fail.</summary>
+    /// <summary>Opens level T, plays it with play and asserts that it fails with the image.</summary>
+    public static void Fails<T>(string image, Action<T> play) where T : LevelFrame
+    {
+        play(Level<T>());
+        Assert.Equal(image, Result(false));
+    }
+
+    /// <summary>Waits out the result delay and the result animation and gives the result image's name, asserting a pass or a fail.</summary>
     public static string Result(bool pass)
     {
-        Engine.Run(1.1f);
+        Engine.Run(1.7f);
         OverNode over = Node<OverNode>();
         Assert.NotNull(over);
         Assert.Equal(pass ? "btn_clear" : "btn_gameover", over.anim.GetComponent<Image>().sprite.name);

@@ -122,13 +122,13 @@ public class LevelScreenTests
         Game.Use("ykq_dj", "sw_pm");
         Game.Event(lv.sw_dsAnim);
         Assert.False(GameController.Instance.isInput);
+        Engine.Run(1.1f);
+        OverNode over = Game.Node<OverNode>();
+        Assert.False(over.nextBtn.activeSelf || GameController.Instance.isInput);
         Assert.Equal("sw_cg", Game.Result(true));
+        Assert.True(over.nextBtn.activeSelf && GameController.Instance.isInput);
         Assert.Contains("\"unlockLevel\":2", File.ReadAllText(UtilPath.setConfigPath));
         Assert.Contains("{\"id\":12,\"hint\":false,\"answer\":false,\"isPass\":true}", File.ReadAllText(UtilPath.levelConfigPath));
-        OverNode over = Game.Node<OverNode>();
-        Assert.False(over.nextBtn.activeSelf);
-        Engine.Run(0.6f);
-        Assert.True(over.nextBtn.activeSelf && GameController.Instance.isInput);
     }
 
     [Fact]
@@ -141,7 +141,6 @@ public class LevelScreenTests
         Game.Event(lv.sw_maAnim);
         Assert.Equal("sw_sb", Game.Result(false));
         Assert.DoesNotContain("isPass\":true", File.ReadAllText(UtilPath.levelConfigPath));
-        Engine.Run(0.6f);
         OverNode over = Game.Node<OverNode>();
         Assert.False(over.nextBtn.activeSelf);
         Game.Click(over.resetBtn);
@@ -151,7 +150,7 @@ public class LevelScreenTests
         Assert.Same(FrameManager.Instance.CurrentFrame.transform, menu.transform.parent);
         Game.Click(Game.Node<LV_12>().sw_meng);
         Game.Event(Game.Node<LV_12>().sw_maAnim);
-        Engine.Run(1.7f);
+        Game.Result(false);
         Game.Click(Game.Node<OverNode>().homeBtn);
         Assert.NotNull(Game.Main);
         Assert.True(MenuFrame.Instance == null);
