@@ -203,8 +203,10 @@ namespace UnityEngine
             return default(T);
         }
 
+        /// <summary>Calls the method on every behaviour here; as in Unity, inactive objects get no messages.</summary>
         public void SendMessage(string methodName, object value = null)
         {
+            if (!activeInHierarchy) return;
             foreach (var c in components.ToArray())
                 if (c is MonoBehaviour mb && !mb.destroyed) Engine.Message(mb, methodName, value);
         }

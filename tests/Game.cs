@@ -141,7 +141,9 @@ public static class Game
     /// <summary>Drags the held goods up and releases it over target (made in the level if absent), or over nothing.</summary>
     public static void Use(string goods, string target = null)
     {
-        MenuGoodsItem item = MenuFrame.Instance.FindGoods(goods);
+        MenuGoodsItem item = null;
+        foreach (Transform slot in MenuFrame.Instance.grid)
+            if (slot.gameObject.activeSelf && slot.GetComponent<MenuGoodsItem>().GoodsData?.IconID == goods) item = slot.GetComponent<MenuGoodsItem>();
         Assert.NotNull(item);
         var data = new PointerEventData(EventSystem.current) { position = new Vector2(960, 700) };
         ExecuteEvents.Execute(item.gameObject, data, ExecuteEvents.beginDragHandler);

@@ -55,6 +55,7 @@ public class Levels1To10Tests
     public void Level3FailsOnTheRobotAndPassesWithTheAntenna()
     {
         NewStart();
+        LevelPrefab<LV_3>(p => p.sw_tx.SetActive(false));
         Fails<LV_3>("sw_sb", lv => Click(lv.sw_jqr));
         LV_3 lv = Level<LV_3>();
         Click(lv.sw_hua);
@@ -132,6 +133,7 @@ public class Levels1To10Tests
         NewStart();
         Fails<LV_6>("sw_sb", lv => { Click(lv.sw_hua); Event(lv.sw_angeAnim); });
         Fails<LV_6>("sw_sb", lv => { Take(lv.xg_dj); Use("xg_dj", "sw6_she"); Event(lv.sw_xgAnim); });
+        LevelPrefab<LV_6>(p => p.sw_sheAnim.gameObject.SetActive(true));
         Fails<LV_6>("sw_sb", lv => Event(lv.sw_sheAnim));
         LV_6 lv = Level<LV_6>();
         Take(lv.zq_dj);
