@@ -59,7 +59,7 @@ namespace UnityEngine
             foreach (var go in objects.ToArray())
                 if (go.transform.parent == null) DestroyNow(go);
             objects.Clear(); pendingDestroy.Clear(); invokes.Clear(); nextFrame.Clear();
-            Time.Advance(-Time.time);
+            Time.Reset();
             Resources.prefabs.Clear();
         }
 

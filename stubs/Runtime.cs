@@ -20,6 +20,8 @@ namespace UnityEngine
         public static float realtimeSinceStartup { get; private set; }
         public static int frameCount { get; private set; }
 
+        internal static void Reset() { time = realtimeSinceStartup = 0; }
+
         internal static void Advance(float dt)
         {
             deltaTime = Math.Max(dt, 0);
@@ -180,13 +182,15 @@ namespace UnityEngine
         public float volume = 1;
         public bool mute, loop, playOnAwake = true;
 
+        bool paused;
+
         public bool isPlaying { get; private set; }
 
-        public void Play() { isPlaying = true; }
+        public void Play() { isPlaying = true; paused = false; }
         public void PlayOneShot(AudioClip clip) { isPlaying = true; }
-        public void Stop() { isPlaying = false; }
-        public void Pause() { isPlaying = false; }
-        public void UnPause() { }
+        public void Stop() { isPlaying = paused = false; }
+        public void Pause() { paused = isPlaying; isPlaying = false; }
+        public void UnPause() { isPlaying |= paused; paused = false; }
     }
 
     public class Animator : Behaviour
