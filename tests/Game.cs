@@ -173,6 +173,21 @@ public static class Game
         Engine.Step();
     }
 
+    /// <summary>Takes the remote, uses it on the TV screen and ends the TV's animation: a pass.</summary>
+    public static void PassOnTv(MyAnimEvent tv, GameObject remote)
+    {
+        Take(remote);
+        PassOnTv(tv, remote.name);
+    }
+
+    /// <summary>Uses the held remote on the TV screen and ends the TV's animation: a pass.</summary>
+    public static void PassOnTv(MyAnimEvent tv, string remote)
+    {
+        Use(remote, "sw_pm");
+        Event(tv);
+        Assert.Equal("sw_cg", Result(true));
+    }
+
     /// <summary>Opens level T, plays it with play and asserts that it fails with the image.</summary>
     public static void Fails<T>(string image, Action<T> play) where T : LevelFrame
     {

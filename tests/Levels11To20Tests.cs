@@ -30,9 +30,7 @@ public class Levels11To20Tests
         Assert.True(MenuFrame.Instance.ContainsGoods("ykq_dj") && lv.sw_pm.activeSelf);
         Take(lv.tx_dj);
         Use("tx_dj", "sw_ds");
-        Use("ykq_dj", "sw_pm");
-        Event(lv.sw_dsAnim);
-        Assert.Equal("sw_cg", Result(true));
+        PassOnTv(lv.sw_dsAnim, "ykq_dj");
     }
 
     [Fact]
@@ -53,9 +51,7 @@ public class Levels11To20Tests
         Assert.True(MenuFrame.Instance.moveBtnPanel.gameObject.activeSelf);
         Event(lv.sw_jlAnim);
         Click(MenuFrame.Instance.trueBtn);
-        Use("d_ykq", "sw_pm");
-        Event(lv.sw_dsAnim);
-        Assert.Equal("sw_cg", Result(true));
+        PassOnTv(lv.sw_dsAnim, "d_ykq");
     }
 
     [Fact]
@@ -75,10 +71,7 @@ public class Levels11To20Tests
         Take(lv.ys_dj);
         Use("ys_dj", "sw_ct");
         Assert.True(lv.sw_ct.isTrue);
-        Take(lv.ykq_dj);
-        Use("ykq_dj", "sw_pm");
-        Event(lv.sw_dsAnim);
-        Assert.Equal("sw_cg", Result(true));
+        PassOnTv(lv.sw_dsAnim, lv.ykq_dj);
     }
 
     [Fact]
@@ -104,9 +97,7 @@ public class Levels11To20Tests
         Click(lv.sw_tw);
         Event(lv.sw_paAnim);
         Click(MenuFrame.Instance.trueBtn);
-        Use("d_ykq", "sw_pm");
-        Event(lv.sw_dsAnim);
-        Assert.Equal("sw_cg", Result(true));
+        PassOnTv(lv.sw_dsAnim, "d_ykq");
     }
 
     [Fact]
@@ -123,10 +114,7 @@ public class Levels11To20Tests
         for (int i = 0; i < 4; i++) Click(lv.canvasList[i]);
         Assert.Equal("4/4", lv.ratio.text);
         Assert.True(lv.sw_ykqAnim.gameObject.activeSelf);
-        Take(lv.ykq_dj);
-        Use("ykq_dj", "sw_pm");
-        Event(lv.sw_dsAnim);
-        Assert.Equal("sw_cg", Result(true));
+        PassOnTv(lv.sw_dsAnim, lv.ykq_dj);
     }
 
     [Fact]
@@ -143,10 +131,7 @@ public class Levels11To20Tests
         Assert.False(lv.sw_qklAnim.gameObject.activeSelf);
         Take(lv.d_dyx);
         Use("d_dyx", "sw_ds");
-        Take(lv.d_ykq);
-        Use("d_ykq", "sw_pm");
-        Event(lv.sw_dsAnim);
-        Assert.Equal("sw_cg", Result(true));
+        PassOnTv(lv.sw_dsAnim, lv.d_ykq);
     }
 
     [Fact]
@@ -165,9 +150,7 @@ public class Levels11To20Tests
             Use(battery.name, slot);
         }
         Assert.False(lv.sw_dcb.activeSelf);
-        Use("d_ykq", "sw_pm");
-        Event(lv.sw_dsAnim);
-        Assert.Equal("sw_cg", Result(true));
+        PassOnTv(lv.sw_dsAnim, "d_ykq");
     }
 
     [Fact]
@@ -181,10 +164,7 @@ public class Levels11To20Tests
         Take(lv.d_wbc);
         Use("d_wbc", "sw19_fs");
         Assert.False(lv.sw_ycfs.activeSelf);
-        Take(lv.d_ykq);
-        Use("d_ykq", "sw_pm");
-        Event(lv.sw_dsAnim);
-        Assert.Equal("sw_cg", Result(true));
+        PassOnTv(lv.sw_dsAnim, lv.d_ykq);
     }
 
     [Fact]
@@ -218,10 +198,7 @@ public class Levels11To20Tests
         Throw(lv, lv.d_fb, null);
         Engine.Run(0.6f);
         Assert.True(lv.sw_men.GetComponent<CanvasGroup>().blocksRaycasts);
-        Take(lv.d_ykq);
-        Use("d_ykq", "sw_pm");
-        Event(lv.sw_dsAnim);
-        Assert.Equal("sw_cg", Result(true));
+        PassOnTv(lv.sw_dsAnim, lv.d_ykq);
     }
 
     /// <summary>Throws the dart (or the held yellow one) at the wheel, lets the wheel stop and ends its animations.</summary>

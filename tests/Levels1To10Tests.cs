@@ -25,10 +25,7 @@ public class Levels1To10Tests
         Click(lv.d_ykq);
         Assert.False(MenuFrame.Instance.getGoodsPanel.activeSelf);
         Click(lv.lzBtn);
-        Take(lv.d_ykq);
-        Use("d_ykq", "sw_pm");
-        Event(lv.sw_dsAnim);
-        Assert.Equal("sw_cg", Result(true));
+        PassOnTv(lv.sw_dsAnim, lv.d_ykq);
         Level<LV_1>();
         Assert.Null(Node<GuideNode>());
     }
@@ -45,10 +42,7 @@ public class Levels1To10Tests
         Engine.Run(0.7f);
         Assert.Equal(1f, lv.sw_pm.cg.alpha);
         Assert.Null(lv.moveAction);
-        Take(lv.ykq_dj);
-        Use("ykq_dj", "sw_pm");
-        Event(lv.sw_dsAnim);
-        Assert.Equal("sw_cg", Result(true));
+        PassOnTv(lv.sw_dsAnim, lv.ykq_dj);
     }
 
     [Fact]
@@ -68,9 +62,7 @@ public class Levels1To10Tests
         Take(lv.tx_dj);
         Use("tx_dj", "sw_ds");
         Assert.Equal(1f, lv.sw_pm.GetComponent<CanvasGroup>().alpha);
-        Use("ykq_dj", "sw_pm");
-        Event(lv.sw_dsAnim);
-        Assert.Equal("sw_cg", Result(true));
+        PassOnTv(lv.sw_dsAnim, "ykq_dj");
     }
 
     [Fact]
@@ -87,10 +79,7 @@ public class Levels1To10Tests
         }
         Engine.Run(2.2f);
         Assert.True(lv.sw_hz.cg.blocksRaycasts && lv.sw_hyj_xiao.activeSelf && !lv.sw_hyj.gameObject.activeSelf);
-        Take(lv.ykq_dj);
-        Use("ykq_dj", "sw_pm");
-        Event(lv.sw_dsAnim);
-        Assert.Equal("sw_cg", Result(true));
+        PassOnTv(lv.sw_dsAnim, lv.ykq_dj);
     }
 
     [Fact]
@@ -121,10 +110,7 @@ public class Levels1To10Tests
         Click(MenuFrame.Instance.trueBtn);
         Use("dyx_dj", "sw_ds");
         Assert.True(lv.sw_pm.activeSelf && lv.sw_dyx.activeSelf);
-        Take(lv.d_ykq);
-        Use("d_ykq", "sw_pm");
-        Event(lv.sw_dsAnim);
-        Assert.Equal("sw_cg", Result(true));
+        PassOnTv(lv.sw_dsAnim, lv.d_ykq);
     }
 
     [Fact]
@@ -141,10 +127,7 @@ public class Levels1To10Tests
         Event(lv.sw_zqAnim);
         Engine.Run(0.6f);
         Assert.Equal(-150f, lv.sw_lw.transform.localPosition.y);
-        Take(lv.ykq_dj);
-        Use("ykq_dj", "sw_pm");
-        Event(lv.sw_dsAnim);
-        Assert.Equal("sw_cg", Result(true));
+        PassOnTv(lv.sw_dsAnim, lv.ykq_dj);
     }
 
     [Fact]
@@ -190,9 +173,7 @@ public class Levels1To10Tests
         Event(lv.sw_ygAnim);
         Click(MenuFrame.Instance.trueBtn);
         Assert.False(Find(lv.transform, "d_ykq").gameObject.activeSelf);
-        Use("d_ykq", "sw_pm");
-        Event(lv.sw_dsAnim);
-        Assert.Equal("sw_cg", Result(true));
+        PassOnTv(lv.sw_dsAnim, "d_ykq");
     }
 
     [Fact]
@@ -210,10 +191,7 @@ public class Levels1To10Tests
         Assert.Equal(lv.sw_xiao, Find(lv.transform, "none").GetComponent<Image>().sprite);
         Engine.Run(0.6f);
         Assert.True(GameController.Instance.isInput);
-        Take(lv.ykq_dj);
-        Use("ykq_dj", "sw_pm");
-        Event(lv.sw_dsAnim);
-        Assert.Equal("sw_cg", Result(true));
+        PassOnTv(lv.sw_dsAnim, lv.ykq_dj);
     }
 
     [Fact]
@@ -237,9 +215,6 @@ public class Levels1To10Tests
         Click(lv.stBtn);
         Engine.Run(1.1f);
         Assert.True(lv.sw10_xspkai.activeSelf);
-        Take(lv.ykq_dj);
-        Use("ykq_dj", "sw_pm");
-        Event(lv.sw_dsAnim);
-        Assert.Equal("sw_cg", Result(true));
+        PassOnTv(lv.sw_dsAnim, lv.ykq_dj);
     }
 }

@@ -23,10 +23,7 @@ public class Levels21To30Tests
         Click(lv.sw_30);
         Assert.False(lv.sw_men.isTrue);
         Assert.Contains("\"unlock1\":true", File.ReadAllText(UtilPath.setConfigPath));
-        Take(lv.d_ykq);
-        Use("d_ykq", "sw_pm");
-        Event(lv.sw_dsAnim);
-        Assert.Equal("sw_cg", Result(true));
+        PassOnTv(lv.sw_dsAnim, lv.d_ykq);
     }
 
     [Fact]
@@ -41,10 +38,7 @@ public class Levels21To30Tests
         Use("d_qp", "sw_gq");
         Click(lv.sw_gq);
         Assert.True(lv.sw_yfAnim.gameObject.activeSelf && !lv.sw_zyAnim.gameObject.activeSelf);
-        Take(lv.d_ykq);
-        Use("d_ykq", "sw_pm");
-        Event(lv.sw_dsAnim);
-        Assert.Equal("sw_cg", Result(true));
+        PassOnTv(lv.sw_dsAnim, lv.d_ykq);
     }
 
     [Fact]
@@ -73,10 +67,7 @@ public class Levels21To30Tests
         Take(lv.d_ys);
         Use("d_ys", "sw23_cg");
         Assert.True(lv.sw_cgkai.activeSelf);
-        Take(lv.d_ykq);
-        Use("d_ykq", "sw_pm");
-        Event(lv.sw_dsAnim);
-        Assert.Equal("sw_cg", Result(true));
+        PassOnTv(lv.sw_dsAnim, lv.d_ykq);
     }
 
     [Fact]
@@ -93,9 +84,7 @@ public class Levels21To30Tests
         Event(lv.sw_waAnim);
         Take(lv.sw_wz1);
         Assert.False(lv.sw_wz.activeSelf);
-        Use("d_ykq", "sw_pm");
-        Event(lv.sw_dsAnim);
-        Assert.Equal("sw_cg", Result(true));
+        PassOnTv(lv.sw_dsAnim, "d_ykq");
     }
 
     [Fact]
@@ -121,10 +110,7 @@ public class Levels21To30Tests
         Click(MenuFrame.Instance.moveBtnPanel.rightBtn);
         Engine.Run(0.2f);
         Assert.Null(lv.moveAction);
-        Take(lv.d_ykq);
-        Use("d_ykq", "sw_pm");
-        Event(lv.sw_dsAnim);
-        Assert.Equal("sw_cg", Result(true));
+        PassOnTv(lv.sw_dsAnim, lv.d_ykq);
     }
 
     [Fact]
@@ -136,10 +122,7 @@ public class Levels21To30Tests
         Take(lv.d_ej);
         Use("d_ej", "sw26_nn");
         Assert.True(lv.sw_naiAnim.gameObject.activeSelf);
-        Take(lv.d_ykq);
-        Use("d_ykq", "sw_pm");
-        Event(lv.sw_dsAnim);
-        Assert.Equal("sw_cg", Result(true));
+        PassOnTv(lv.sw_dsAnim, lv.d_ykq);
         AudioManager.Instance.PlaySound(AudioSoundType.goods_get);
         Click(Node<OverNode>().homeBtn);
         Assert.False(AudioManager.Instance.IsSoundPlaying);
@@ -159,10 +142,7 @@ public class Levels21To30Tests
         Take(lv.d_vr);
         Use("d_vr", "sw27_vr");
         Assert.True(lv.sw_vrAnim.gameObject.activeSelf);
-        Take(lv.d_ykq);
-        Use("d_ykq", "sw_pm");
-        Event(lv.sw_dsAnim);
-        Assert.Equal("sw_cg", Result(true));
+        PassOnTv(lv.sw_dsAnim, lv.d_ykq);
     }
 
     [Fact]
@@ -183,9 +163,7 @@ public class Levels21To30Tests
         Take(lv.d_bqg);
         Use("d_bqg", "sw28_men");
         Assert.True(lv.sw_bqg.activeSelf);
-        Use("d_ykq", "sw_pm");
-        Event(lv.sw_dsAnim);
-        Assert.Equal("sw_cg", Result(true));
+        PassOnTv(lv.sw_dsAnim, "d_ykq");
     }
 
     [Fact]

@@ -28,19 +28,16 @@ namespace Util
 
         public void Add(T act)
         {
-            // Entries are compared after casting to Delegate, so equality follows Delegate rules
-            // rather than the T type's own equality.
-            Delegate actTmp = act as Delegate;
+            // Entries are compared with Equals, so delegates follow Delegate rules and listener
+            // objects their own equality.
             LinkedListNode<T> next;
             for (LinkedListNode<T> node = m_delegators.First; node != null; node = next)
             {
                 next = node.Next;
-                Delegate nodeValueTmp = node.Value as Delegate;
-
                 // Delegate equality matches on target and method, so two separately created
                 // delegates for the same method on the same object count as equal and the second
                 // Add is skipped.
-                if (nodeValueTmp == actTmp)
+                if (Equals(node.Value, act))
                 {
                     return;
                 }
@@ -53,15 +50,13 @@ namespace Util
 
         public void Rmv(T act)
         {
-            Delegate actTmp = act as Delegate;
             LinkedListNode<T> next;
             for (LinkedListNode<T> node = m_delegators.First; node != null; node = next)
             {
                 next = node.Next;
-                Delegate nodeValueTmp = node.Value as Delegate;
 
                 // Only the first equal entry is removed; with no match the list is left unchanged.
-                if (nodeValueTmp == actTmp)
+                if (Equals(node.Value, act))
                 {
                     m_delegators.Remove(node);
                     break;
