@@ -15,4 +15,17 @@ public class StartTests
         Assert.Equal("en_mz", Game.Main.title.sprite.name);
         Assert.Equal("bg", AudioManager.Instance.MusicSource.clip.name);
     }
+
+    [Fact]
+    public void TallScreenMatchesTheCanvasWidth()
+    {
+        Screen.SetResolution(1080, 1920, true);
+        try
+        {
+            Game.NewStart();
+            Assert.Equal(0, FrameManager.Instance.GetComponent<CanvasScaler>().matchWidthOrHeight);
+            Assert.Equal(1080f / 1920f, FrameManager.canvasScale);
+        }
+        finally { Screen.SetResolution(1920, 1080, true); }
+    }
 }
