@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using UnityEngine;
+using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using Xunit;
 
@@ -101,7 +102,15 @@ public class LevelScreenTests
         Game.Take(lv.jd_dj);
         MenuGoodsItem item = MenuFrame.Instance.FindGoods("jd_dj");
         Vector3 home = item.goods.transform.position;
-        Game.Use("jd_dj");
+        var data = new PointerEventData(EventSystem.current) { position = new Vector2(960, 540.4f) };
+        ExecuteEvents.Execute(item.gameObject, data, ExecuteEvents.beginDragHandler);
+        ExecuteEvents.Execute(item.gameObject, data, ExecuteEvents.dragHandler);
+        data.position = new Vector2(960, 700);
+        ExecuteEvents.Execute(item.gameObject, data, ExecuteEvents.dragHandler);
+        Assert.Equal(home, item.goods.transform.position);
+        ExecuteEvents.Execute(item.gameObject, data, ExecuteEvents.dragHandler);
+        Assert.Equal(new Vector3(-0.5f, 160.5f, 0), item.goods.transform.position);
+        ExecuteEvents.Execute(item.gameObject, data, ExecuteEvents.endDragHandler);
         Assert.Equal(home, item.goods.transform.position);
         Assert.True(lv.sw_sz.activeSelf && item.gameObject.activeSelf);
         Game.Use("jd_dj", "sw_pm");
