@@ -90,7 +90,7 @@ public class AudioManager : MonoBehaviour
         get { return _musicSource.mute; }
     }
 
-    public void OnDestory()
+    public void OnDestroy()
     {
         _instance = null;
     }
