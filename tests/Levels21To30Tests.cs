@@ -195,6 +195,8 @@ public class Levels21To30Tests
     {
         NewStart();
         Fails<LV_30>("sw30_sb", lv => { Click(lv.match.sw_ma); Event(lv.match.sw_maAnim); });
+        Fails<LV_30>("sw30_sb", lv => { Click(lv.match.sw_ma1); Event(lv.match.sw_maAnim1); });
+        Fails<LV_30>("sw30_sb1", lv => { Click(lv.match.sw_ba); Event(lv.match.sw_baAnim); });
         Fails<LV_30>("sw30_sb1", lv => { Click(lv.match.sw_ba1); Event(lv.match.sw_baAnim1); });
         LV_30 lv = Level<LV_30>();
         Assert.Equal("BG2", AudioManager.Instance.MusicSource.clip.name);
