@@ -48,7 +48,6 @@ public class CommonAnimation : MonoBehaviour
 
     public void Play()
     {
-        gameObject.SetActive(true);
         curTime = 0;
         angleTime = 0;
         if (cg == null)

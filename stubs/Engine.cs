@@ -177,7 +177,7 @@ namespace UnityEngine
 
         static GameObject Build(GameObject source, Dictionary<Object, Object> map)
         {
-            var copy = new GameObject(source.name) { tag = source.tag, layer = source.layer };
+            var copy = new GameObject(source.name) { tag = source.tag };
             copy.SetActiveSilently(source.activeSelf);
             map[source] = copy;
             map[source.transform] = copy.transform;

@@ -7,7 +7,7 @@ using System;
 
 namespace GoogleMobileAds.Api
 {
-    public enum AdPosition { Top, Bottom, Center }
+    public enum AdPosition { Bottom, Center }
 
     public class AdSize
     {

@@ -7,7 +7,6 @@
  */
 using System;
 using System.Collections.Generic;
-using System.Linq;
 using System.Reflection;
 using System.Runtime.CompilerServices;
 
@@ -19,8 +18,6 @@ namespace UnityEngine
         string objectName;
 
         public virtual string name { get { return objectName; } set { objectName = value; } }
-
-        public int GetInstanceID() { return RuntimeHelpers.GetHashCode(this); }
 
         public static bool operator ==(Object a, Object b)
         {
@@ -40,8 +37,6 @@ namespace UnityEngine
         public override string ToString() { return name; }
 
         public static void Destroy(Object obj) { if (obj) Engine.pendingDestroy.Add(obj); }
-
-        public static void DestroyImmediate(Object obj) { if (obj) Engine.DestroyNow(obj); }
 
         public static T Instantiate<T>(T original) where T : Object { return Instantiate(original, null); }
 
@@ -100,9 +95,6 @@ namespace UnityEngine
 
         public void CancelInvoke(string methodName) { Engine.invokes.RemoveAll(p => p.target == this && p.method == methodName); }
 
-        public void CancelInvoke() { Engine.invokes.RemoveAll(p => p.target == this); }
-
-        public bool IsInvoking(string methodName) { return Engine.invokes.Exists(p => p.target == this && p.method == methodName); }
     }
 
     [AttributeUsage(AttributeTargets.Class, AllowMultiple = true, Inherited = true)]
@@ -135,7 +127,6 @@ namespace UnityEngine
 
         public Transform transform { get; private set; }
         public string tag { get; set; }
-        public int layer { get; set; }
         public GameObject gameObject { get { return this; } }
         public bool activeSelf { get { return activeSelfValue; } }
         public bool activeInHierarchy { get { return activeSelfValue && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); } }
@@ -187,8 +178,6 @@ namespace UnityEngine
                 if (type.IsInstanceOfType(c) && !c.destroyed) return c;
             return null;
         }
-
-        public T[] GetComponents<T>() { return components.Where(c => !c.destroyed).OfType<T>().ToArray(); }
 
         public T GetComponentInChildren<T>(bool includeInactive = false)
         {

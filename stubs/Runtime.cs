@@ -18,7 +18,6 @@ namespace UnityEngine
         public static float time { get; private set; }
         public static float deltaTime { get; private set; }
         public static float realtimeSinceStartup { get; private set; }
-        public static int frameCount { get; private set; }
 
         internal static void Reset() { time = realtimeSinceStartup = 0; }
 
@@ -27,7 +26,6 @@ namespace UnityEngine
             deltaTime = Math.Max(dt, 0);
             time += dt;
             realtimeSinceStartup += Math.Max(dt, 0);
-            frameCount++;
         }
     }
 
@@ -122,19 +120,12 @@ namespace UnityEngine
 
         public static bool HasKey(string key) { return Load().ContainsKey(key); }
 
-        public static int GetInt(string key, int defaultValue = 0)
-        {
-            return Load().TryGetValue(key, out string v) ? int.Parse(v, CultureInfo.InvariantCulture) : defaultValue;
-        }
-
         public static void SetInt(string key, int value)
         {
             var prefs = Load();
             prefs[key] = value.ToString(CultureInfo.InvariantCulture);
             Save(prefs);
         }
-
-        public static void DeleteAll() { if (File.Exists(FilePath)) File.Delete(FilePath); }
     }
 
     public class TextAsset : Object
@@ -163,12 +154,8 @@ namespace UnityEngine
                 return prefabs.TryGetValue(path, out GameObject go) ? go as T : null;
             if (typeof(T) == typeof(TextAsset))
             {
-                foreach (var ext in new[] { ".json", ".txt" })
-                {
-                    string file = Path.Combine(AppContext.BaseDirectory, "Resources", path + ext);
-                    if (File.Exists(file)) return new TextAsset { name = assetName, text = File.ReadAllText(file) } as T;
-                }
-                return null;
+                string file = Path.Combine(AppContext.BaseDirectory, "Resources", path + ".json");
+                return File.Exists(file) ? new TextAsset { name = assetName, text = File.ReadAllText(file) } as T : null;
             }
             if (typeof(T) == typeof(Sprite)) return new Sprite { name = assetName } as T;
             if (typeof(T) == typeof(AudioClip)) return new AudioClip { name = assetName } as T;
@@ -193,12 +180,10 @@ namespace UnityEngine
         public void UnPause() { isPlaying |= paused; paused = false; }
     }
 
+    /// <summary>No clips or state machine here: parameters change nothing, the host sends the clips' events.</summary>
     public class Animator : Behaviour
     {
-        readonly Dictionary<string, bool> bools = new Dictionary<string, bool>();
-
-        public void SetBool(string name, bool value) { bools[name] = value; }
-        public bool GetBool(string name) { return bools.TryGetValue(name, out bool v) && v; }
+        public void SetBool(string name, bool value) { }
     }
 
     public class Camera : Behaviour
@@ -219,10 +204,7 @@ namespace UnityEngine
         public bool interactable = true, blocksRaycasts = true;
     }
 
-    public class Collider2D : Behaviour
-    {
-        public bool isTrigger;
-    }
+    public class Collider2D : Behaviour { }
 
     public class BoxCollider2D : Collider2D { }
 

@@ -62,22 +62,22 @@ public static class Game
         {
             if (f.DeclaringType.Assembly != typeof(GameController).Assembly || f.DeclaringType == typeof(LevelFrame)) continue;
             Type t = f.FieldType;
-            if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>) && Make(com.gameObject, "x", t.GetGenericArguments()[0], depth) != null)
+            if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>) && Bindable(t.GetGenericArguments()[0]))
             {
                 var list = (IList)Activator.CreateInstance(t);
                 GameObject holder = Scene.Child<Transform>(com.gameObject, f.Name).gameObject;
                 for (int i = 0; i < 7; i++) list.Add(Make(holder, i.ToString(), t.GetGenericArguments()[0], depth));
                 f.SetValue(com, list);
             }
-            else if (f.GetValue(com) == null && Make(com.gameObject, f.Name, t, depth) is object made) f.SetValue(com, made);
+            else if (f.GetValue(com) == null && Bindable(t)) f.SetValue(com, Make(com.gameObject, f.Name, t, depth));
         }
     }
+
+    static bool Bindable(Type t) { return t == typeof(Sprite) || t == typeof(GameObject) || typeof(Component).IsAssignableFrom(t); }
 
     static object Make(GameObject parent, string name, Type t, int depth)
     {
         if (t == typeof(Sprite)) return new Sprite { name = name };
-        if (t != typeof(GameObject) && !typeof(Component).IsAssignableFrom(t)) return null;
-        if (name == "x") return t;
         GameObject go = Scene.Child<Transform>(parent, name).gameObject;
         if (!typeof(Graphic).IsAssignableFrom(t)) go.AddComponent<Image>();
         go.AddComponent<Animator>();
