@@ -103,6 +103,7 @@ public class AudioManager : MonoBehaviour
         tempAudioParent.SetParent(transform);
         _musicSource = music.AddComponent<AudioSource>();
         _musicSource.playOnAwake = false;
+        _musicSource.volume = 0.6f;
 
         _soundSource = _instance.GetComponent<AudioSource>();
         _soundSource.playOnAwake = false;
@@ -152,6 +153,7 @@ public class AudioManager : MonoBehaviour
 
     public AudioSource PlaySound(AudioSoundType soundType, bool isLoop = false)
     {
+        if (isLoop) return PlayTempSound(soundType, 0, true);
         _soundSource.PlayOneShot(GetAudioSoundByType(soundType));
         return _soundSource;
     }
@@ -192,7 +194,6 @@ public class AudioManager : MonoBehaviour
             return;
         }
         _musicSource.clip = GetAudioByType(musicType);
-        _musicSource.volume = 0.6f;
         _musicSource.loop = true;
         _musicSource.Play();
     }

@@ -175,7 +175,10 @@ public class ComponentsTests
         anim.SendMessage("StartPlay", 1);
         Assert.True(GameController.Instance.isInput);
         anim.SendMessage("PlayAnimSound", AudioSoundType.goods_get);
-        Assert.True(AudioManager.Instance.IsSoundPlaying);
+        AudioSource looping = AudioManager.Instance.transform.Find("AudioParent/goods_get").GetComponent<AudioSource>();
+        Assert.True(looping.loop && looping.isPlaying);
+        anim.SendMessage("StopAnimSound", AudioSoundType.goods_get);
+        Assert.False(looping.isPlaying);
         Event(anim, "WinEvent");
         Event(anim, "LoseEvent");
         GameController.Instance.isInput = false;

@@ -14,6 +14,7 @@ public class StartTests
         Assert.Same(Game.Main, FrameManager.Instance.MainFrame);
         Assert.Equal("en_mz", Game.Main.title.sprite.name);
         Assert.Equal("bg", AudioManager.Instance.MusicSource.clip.name);
+        Assert.Equal(0.6f, AudioManager.Instance.MusicValue);
     }
 
     [Fact]

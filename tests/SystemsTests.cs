@@ -91,6 +91,7 @@ public class SystemsTests
         Assert.Equal(0.1f, audio.MusicSource.volume);
         audio.PlayMusic(AudioSoundType.BG2);
         Assert.Equal("BG2", audio.MusicSource.clip.name);
+        Assert.Equal(0.1f, audio.MusicSource.volume);
         audio.PauseAllSound();
         Assert.False(audio.MusicSource.isPlaying);
         audio.ResumeAllSound();
@@ -117,7 +118,7 @@ public class SystemsTests
         NewStart(clean: false);
         Assert.True(AudioManager.Instance.MusicMute);
         Assert.Equal(0.5f, AudioManager.Instance.SoundValue);
-        Assert.Equal(0.6f, AudioManager.Instance.MusicValue);
+        Assert.Equal(0.3f, AudioManager.Instance.MusicValue, 3);
     }
 
     [Fact]
