@@ -1,6 +1,6 @@
 /*
  * Fades its CanvasGroup between fully shown and hidden on each click, starting from isTrue, and
- * plays a sound and calls onValueChange each time.
+ * plays a sound and calls onValueChange with the new state each time.
  */
 using UnityEngine;
 using UnityEngine.UI;
@@ -18,6 +18,7 @@ public class CanvasButton : Selectable
         {
             AudioManager.Instance.PlaySound(audioSound, false);
             canvas.alpha = canvas.alpha > 0.5f ? 0 : 1;
+            isTrue = !isTrue;
             // With Loop false, the group stops taking input after the first click, so the toggle
             // fires only once.
             canvas.interactable = Loop;

@@ -92,6 +92,9 @@ public class LV_10 : LevelFrame
     void WinGame()
     {
         GameController.Instance.isInput = true;
+        UIEventListener.Get(bBtn).onClickGo = null;
+        UIEventListener.Get(jdBtn).onClickGo = null;
+        UIEventListener.Get(stBtn).onClickGo = null;
         sw10_xspkai.SetActive(true);
         sw_greenAnim.Play();
     }

@@ -87,6 +87,7 @@ public class MyTime
 
     void Loop()
     {
+        EndTime += Duration;
         if (OnLoop != null) OnLoop();
     }
 
@@ -94,6 +95,7 @@ public class MyTime
     {
         IsStart = false;
         if (OnCancel != null) OnCancel();
+        MyTimeManager.RemoveTimer(this);
     }
 
     public void Reset()

@@ -39,7 +39,7 @@ public class PointButton : Selectable
     private void MoveTo()
     {
         var com = GameTool.GetCom<CommonAnimation>(gameObject);
-        com.time = 0.1f;
+        com.time = moveTime;
         com.pointList.Clear();
         com.pointList.Add(transform.localPosition);
         com.pointList.Add(isOn ? targetPos : startPos);
@@ -71,6 +71,5 @@ public class PointButton : Selectable
     public void SetValue(bool isOn)
     {
         this.isOn = isOn;
-        endAction?.Invoke();
     }
 }

@@ -1,6 +1,6 @@
 /*
- * A CanvasButton that keeps its state: while interactable, a click flips isTrue before the fade and
- * onValueChange; SetValue shows a state without calling back.
+ * A CanvasButton that takes clicks only while interactable; SetValue shows a state without calling
+ * back.
  */
 using UnityEngine;
 
@@ -14,7 +14,6 @@ public class RadioButton : CanvasButton
         listener.onClick = () =>
         {
             if (!interactable) return;
-            isTrue = !isTrue;
             click();
         };
     }

@@ -41,7 +41,6 @@ public static class SetTimeout
     static void Stop(Call call)
     {
         call.timer.Cancel();
-        MyTimeManager.RemoveTimer(call.timer);
         calls.Remove(call);
     }
 }

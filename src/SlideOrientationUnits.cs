@@ -54,8 +54,8 @@ public class SlideOrientationUnits : MonoBehaviour
         float y = interval.y;
         // The diagonals y=x and y=-x split the plane into four wedges, each kept SlidingDistance
         // away from the lines. Example: start (0,0), end (50,10), SlidingDistance 1: 11<50 and
-        // 10>-51 gives right. End (0.5,0) fits no wedge and gives none.
-        if (y + SlidingDistance < x && y > -x - SlidingDistance)
+        // 10>-49 gives right. End (0.5,0) fits no wedge and gives none.
+        if (y + SlidingDistance < x && y - SlidingDistance > -x)
             return SliderVector.right;
         else if (y > x + SlidingDistance && y < -x - SlidingDistance)
             return SliderVector.left;

@@ -32,7 +32,8 @@ public class UIPolygon : Image
     public override bool IsRaycastLocationValid(Vector2 screenPoint, Camera eventCamera)
     {
         // The screen point is turned into a world point with eventCamera because OverlapPoint
-        // tests world positions.
-        return polygon.OverlapPoint(eventCamera.ScreenToWorldPoint(screenPoint)); //判断是否在碰撞器内
+        // tests world positions; an overlay canvas has no camera and its screen points are world
+        // points.
+        return polygon.OverlapPoint(eventCamera != null ? (Vector2)eventCamera.ScreenToWorldPoint(screenPoint) : screenPoint); //判断是否在碰撞器内
     }
 }

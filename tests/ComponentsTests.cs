@@ -75,7 +75,7 @@ public class ComponentsTests
         Assert.Equal(0f, canvas.GetComponent<CanvasGroup>().alpha);
         Click(canvas);
         Assert.Equal(1f, canvas.GetComponent<CanvasGroup>().alpha);
-        Assert.False(value.Value || canvas.GetComponent<CanvasGroup>().interactable);
+        Assert.True(value.Value && !canvas.GetComponent<CanvasGroup>().interactable);
         for (int i = 0; i < 3; i++) Click(swap);
         Assert.Equal("c", swap.img.sprite.name);
         Assert.Equal(1, lastShown);
@@ -83,12 +83,12 @@ public class ComponentsTests
         Click(swap);
         Assert.Equal("a", swap.img.sprite.name);
         point.SetValue(true);
-        Assert.Equal(1, ends);
+        Assert.Equal(0, ends);
         Click(point);
         Click(point);
         Engine.Run(0.2f);
         Assert.Equal(Vector3.zero, point.transform.localPosition);
-        Assert.Equal(2, ends);
+        Assert.Equal(1, ends);
         Click(point);
         Engine.Run(0.2f);
         Assert.Equal(Vector3.zero, point.transform.localPosition);
@@ -156,6 +156,7 @@ public class ComponentsTests
         Assert.Equal("Effects", InputUtils.PointerUITag());
         Input.Press(new Vector2(1040, 620));
         Assert.NotEqual("Effects", InputUtils.PointerUITag());
+        Assert.True(polygon.IsRaycastLocationValid(new Vector2(10, 10), null));
     }
 
     [Fact]
@@ -246,11 +247,13 @@ public class ComponentsTests
         zero.Add(other);
         zero.Add(listener);
         zero.Fire();
+        zero.Rmv(other);
+        zero.Fire();
         Assert.Equal("fire ", other.log);
         var one = new Listeners1<int>();
         one.Add(listener);
         one.Fire(7);
-        Assert.Equal("fire 7 ", listener.log);
+        Assert.Equal("fire fire 7 ", listener.log);
         int count = 0;
         actions.Foreach(a => count++);
         actions.Clear();

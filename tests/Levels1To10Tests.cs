@@ -215,6 +215,8 @@ public class Levels1To10Tests
         Click(lv.stBtn);
         Engine.Run(1.1f);
         Assert.True(lv.sw10_xspkai.activeSelf);
+        Click(lv.bBtn);
+        Assert.Equal(lv.sprList[1], lv.numDisplay.sprite);
         PassOnTv(lv.sw_dsAnim, lv.ykq_dj);
     }
 }

@@ -142,7 +142,7 @@ public class SystemsTests
         Engine.Run(0.5f);
         Assert.Equal(1, ends);
         var repeat = new MyTime(0.2f, true);
-        repeat.OnLoop = () => { loops++; repeat.Reset(); };
+        repeat.OnLoop = () => loops++;
         repeat.Start();
         Engine.Run(0.5f);
         Assert.Equal(2, loops);
