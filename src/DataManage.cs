@@ -51,8 +51,7 @@ public class DataManage
     /// </summary>
     public void SetBarrierData(BarrierData barrierData)
     {
-        JsonData json = (JsonData)JsonMapper.ToJson(barrierData);
-        MiscUtils.CreateTextFile(UtilPath.setConfigPath, json.ToString());
+        MiscUtils.CreateTextFile(UtilPath.setConfigPath, JsonMapper.ToJson(barrierData));
     }
 
     /// <summary>
@@ -80,8 +79,7 @@ public class DataManage
     {
         // Serializes the entire levelList, so select serves only as the event argument; a change
         // is saved only if it is already in the list's entries.
-        JsonData json = (JsonData)JsonMapper.ToJson(this.levelList);
-        MiscUtils.CreateTextFile(UtilPath.levelConfigPath, json.ToString());
+        MiscUtils.CreateTextFile(UtilPath.levelConfigPath, JsonMapper.ToJson(this.levelList));
         onUpdataLevel.Fire(select);
     }
 

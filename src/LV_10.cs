@@ -138,8 +138,7 @@ public class LV_10 : LevelFrame
 
     Sprite GetSprite(int num)
     {
-        var spr = sprList[num];
-        return spr;
+        return sprList[num];
     }
 
     public override void UseGoods(string goodsName, GameObject zoneGo)

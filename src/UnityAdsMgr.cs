@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 using UnityEngine.Advertisements;
 
@@ -35,7 +34,7 @@ public class UnityAdsMgr : MonoBehaviour {
     public void UnityAdsRewardAd(string zone) {
         if (Advertisement.IsReady(zone)) {
             var options = new ShowOptions {
-                resultCallback = (Action<ShowResult>)HandleShowResult,
+                resultCallback = HandleShowResult,
             };
             Advertisement.Show(zone, options);
         }
