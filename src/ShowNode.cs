@@ -10,7 +10,7 @@ public class ShowNode : Node
      
      public void SetIcon(string goodsName)
      {
-          Sprite sprite = ResourcesManager.Instance.GetSprite("Goods/" + goodsName);
+          Sprite sprite = ResourcesManager.Instance.GetSprite(UtilPath.goods + goodsName);
           if(sprite != null)
           {
                icon.sprite = sprite;
