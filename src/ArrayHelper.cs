@@ -100,17 +100,16 @@ public class ArrayHelper{
 
     public static T Min<T, TKey>(T[] array, SelectHandler<T, TKey> handler) where TKey : IComparable, IComparable<TKey>
     {
-        // Despite its name, maxObj holds the smallest element found so far; ties keep the earliest
-        // element.
-        T maxObj = array[0];
+        // minObj holds the smallest element found so far; ties keep the earliest element.
+        T minObj = array[0];
         for (int i = 1; i < array.Length; ++i)
         {
-            if (handler(array[i]).CompareTo(handler(maxObj)) < 0)
+            if (handler(array[i]).CompareTo(handler(minObj)) < 0)
             {
-                maxObj = array[i];
+                minObj = array[i];
             }
         }
-        return maxObj;
+        return minObj;
     }
 
     public static TKey[] Select<T, TKey>(T[] array, SelectHandler<T, TKey> handler)

@@ -49,7 +49,7 @@ public class AudioManager : MonoBehaviour
         MiscUtils.CreateTextFile(UtilPath.audioConfigPath, sb.ToString());
     }
 
-    private void ExpireSet()
+    private void LoadSet()
     {
         if (File.Exists(UtilPath.audioConfigPath))
         {
@@ -107,7 +107,7 @@ public class AudioManager : MonoBehaviour
 
         _soundSource = _instance.GetComponent<AudioSource>();
         _soundSource.playOnAwake = false;
-        ExpireSet();
+        LoadSet();
     }
 
     AudioSource CreateSoundSource(AudioSoundType soundType)

@@ -106,19 +106,19 @@ public class LV_10 : LevelFrame
         GameController.Instance.isInput = true;
     }
 
-    bool CompareSprite(Sprite str, Sprite str1)
+    bool CompareSprite(Sprite aiSpr, Sprite wjSpr)
     {
-        if (str == jiandao)
+        if (aiSpr == jiandao)
         {
-            return str1 == shitou;
+            return wjSpr == shitou;
         }
-        else if (str == shitou)
+        else if (aiSpr == shitou)
         {
-            return str1 == bu;
+            return wjSpr == bu;
         }
-        else if (str == bu)
+        else if (aiSpr == bu)
         {
-            return str1 == jiandao;
+            return wjSpr == jiandao;
         }
         return false;
     }

@@ -39,10 +39,10 @@ public class LV_22 : LevelFrame
         {
             MenuFrame.Instance.AddGoods(d_ykq, UseGoods);
         };
-        UIEventListener.Get(sw_gq).onClick = ClickGaneQing;
+        UIEventListener.Get(sw_gq).onClick = ClickGangQin;
     }
 
-    void ClickGaneQing()
+    void ClickGangQin()
     {
         if (sw_ma.activeSelf)
         {

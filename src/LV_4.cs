@@ -15,7 +15,7 @@ public class LV_4 : LevelFrame
     public CommonAnimation sw_hyj;
     public CommonAnimation sw_hz;
     public MyAnimEvent sw_dsAnim;
-    int getGoodsNun = 0;
+    int getGoodsNum = 0;
     public override void Open()
     {
         base.Open();
@@ -79,8 +79,8 @@ public class LV_4 : LevelFrame
         }
         else
         {
-            getGoodsNun++;
-            if (getGoodsNun >= 5)
+            getGoodsNum++;
+            if (getGoodsNum >= 5)
             {
                 sw_hyj_xiao.SetActive(true);
                 sw_hyj.alphaDelayTime = 1;
